@@ -1,4 +1,4 @@
-// The start: does the engine's part, laying out each scene and running the frames.
+// The start: lays out each scene in code and runs its frames.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -7,7 +7,7 @@ public static class Example
 {
     public static string scene;
     public static PlayerController player;
-    private static readonly HashSet<GameObject> started = new();
+    private static readonly HashSet<GameObject> started = [];
 
     public static void Main()
     {

@@ -14,8 +14,7 @@ public class PowerUp : MonoBehaviour
     {
         if(other.tag == "Player")
         {
-            // PlayOneShot uses this object's AudioSource, which is destroyed two lines below.
-            audioSrc.PlayOneShot(tumbleWeedSound);
+            AudioSource.PlayClipAtPoint(tumbleWeedSound, transform.position);
            GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().AddBall(); // finds player and runs the function
             // Destroying the pickup stops it firing again for the same collision.
             Destroy(gameObject);

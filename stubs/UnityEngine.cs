@@ -25,10 +25,10 @@ public class Object
 
 public class GameObject : Object
 {
-    public static readonly List<GameObject> openScene = new();
+    public static readonly List<GameObject> openScene = [];
     public string tag;
     public readonly Transform transform;
-    internal readonly List<Component> components = new();
+    internal readonly List<Component> components = [];
 
     public GameObject()
     {
@@ -68,7 +68,7 @@ public class MonoBehaviour : Component;
 
 public class Transform : Component
 {
-    internal readonly List<Transform> children = new();
+    internal readonly List<Transform> children = [];
     public Quaternion rotation;
     public Vector3 eulerAngles => rotation.eulerAngles;
     public Transform GetChild(int index) => children[index];
@@ -80,14 +80,15 @@ public class Transform : Component
         get;
         set
         {
-            children.ForEach(child => child.position += value - field); // children move with their parent
+            children.ForEach(child => child.position += value - field);
             field = value;
         }
     }
 }
 
-public record struct Vector3(float x, float y, float z)
+public struct Vector3(float x, float y, float z)
 {
+    public float x = x, y = y, z = z;
     public static Vector3 forward => new(0, 0, 1);
     public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
     public Vector3 normalized => magnitude > 0 ? this * (1 / magnitude) : this;
@@ -156,7 +157,7 @@ public class AudioClip;
 public class AudioSource : Component
 {
     public AudioClip clip;
-    public void PlayOneShot(AudioClip clip) => this.clip = clip;
+    public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => new GameObject { transform = { position = position } }.AddComponent<AudioSource>().clip = clip;
 }
 
 public static class Application

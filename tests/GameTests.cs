@@ -33,7 +33,7 @@ public class GameTests
         var body = Saloon().GetComponent<Rigidbody>();
         Assert.Equal(0, body.velocity.magnitude);
         Example.Type("w");
-        // The camera is turned 90 degrees, so forward is +x.
+        // The camera's yaw is 90: forward is +x.
         Assert.True(body.velocity.x > 0 && Math.Abs(body.velocity.z) < 0.001f);
     }
 
@@ -66,6 +66,7 @@ public class GameTests
         Assert.Equal([Spawn(1)], PowerUps());
         Assert.Equal(1, player.WinCounter);
         Assert.Same(player.transform, player.LastBall.transform.parent);
+        Assert.Single(GameObject.FindObjectsOfType<AudioSource>(), a => a.clip != null);
     }
 
     [Fact]
