@@ -10,8 +10,8 @@ public class FollowerController : MonoBehaviour
     {
     }
 
-    // Update is called once per frame
-    void Update()
+    // Called once per physics step
+    void FixedUpdate()
     {
         var parent = transform.parent.transform.position;
         // Height is zeroed on both points so the pull stays flat and never lifts or sinks the

@@ -75,9 +75,10 @@ public class GameTests
         var player = Saloon();
         player.AddBall();
         player.AddBall();
-        Example.Frame();
         var ball = player.LastBall.transform;
-        Assert.Equal(((ball.parent.position - ball.position) with { y = 0 }) * 50 * Time.deltaTime, ball.GetComponent<Rigidbody>().velocity);
+        var pull = ((ball.parent.position - ball.position) with { y = 0 }) * 50 * Time.deltaTime;
+        Example.Frame();
+        Assert.Equal(pull, ball.GetComponent<Rigidbody>().velocity);
     }
 
     [Fact]
